@@ -2,6 +2,16 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
+/// A value with its weight now and the weight it takes when it is picked anew.
+/// </summary>
+public class DataProbability<T>
+{
+    public T value;
+    public float probability;
+    public float probabilityReplay;
+}
+
+/// <summary>
 /// Weighted random picker. It lowers the chance of repeating a value and spreads the remaining
 /// weight evenly over the others.
 /// </summary>

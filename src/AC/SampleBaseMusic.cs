@@ -2,6 +2,13 @@ namespace AC
 {
     using UnityEngine;
 
+    public enum SampleBaseMusicState
+    {
+        Start = 0,
+        Middle = 1,
+        End = 2,
+    }
+
     /// <summary>
     /// Plays the start track once. After that, each time a clip ends it picks a middle track by
     /// weighted chance.
@@ -170,16 +177,6 @@ namespace AC
                 this.SetMaxVolume();
             } catch (System.NullReferenceException) {
             }
-        }
-        #endregion
-
-        #region Enums
-
-        public enum SampleType
-        {
-            Start = 0,
-            Middle = 1,
-            End = 2,
         }
         #endregion
 

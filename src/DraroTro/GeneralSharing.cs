@@ -35,6 +35,13 @@ namespace DraroTro
         }
     }
 
+    public interface GeneralSharingHandler
+    {
+        IEnumerator ShareText(string message);
+
+        IEnumerator ShareTextAndImage(string imagePath, string message);
+    }
+
     public class GeneralSharingiOSHandler : GeneralSharingHandler
     {
         public IEnumerator ShareText(string message)

@@ -24,6 +24,22 @@ namespace SylaVio
     }
 
     /// <summary>
+    /// Receives the ad events of a handler.
+    /// </summary>
+    public interface AdCommercialListener
+    {
+        void OnAdCommercialLoaded();
+
+        void OnAdCommercialFailedToLoad();
+
+        void OnAdCommercialShown();
+
+        void OnAdCommercialClosed();
+
+        void OnAdCommercialFinished();
+    }
+
+    /// <summary>
     /// Ad access keyed by content type. Every method defaults to the "default" type.
     /// </summary>
     public interface AdCommercial
