@@ -115,7 +115,7 @@ namespace AC
 				baseMusic.PlayMusic();
 				break;
 			case MusicSampleAction.Stop:
-				baseMusic.Stop();
+				baseMusic.StopMusic();
 				break;
 			}
 			
