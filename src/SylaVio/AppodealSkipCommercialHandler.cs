@@ -72,7 +72,7 @@ namespace SylaVio
 
         public void onSkippableVideoClosed()
         {
-            this.listener.OnAdCommercialLoaded();
+            this.listener.OnAdCommercialClosed();
         }
 
         public bool  canShow()
