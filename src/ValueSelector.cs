@@ -78,8 +78,7 @@ public class ValueSelector<T> {
         } else 
         { // Переставим индекс
             this.previousIndex = index;  
-            // A newly picked value takes its replay weight. previousIndex starts at 0, so picking
-            // index 0 on the first call counts as a repeat.
+            // A newly picked value takes its replay weight.
             this.values[index].probability = this.values[index].probabilityReplay;
         }
       
@@ -124,5 +123,5 @@ public class ValueSelector<T> {
     }
 
     private List<DataProbability<T>> values;
-    private int previousIndex;
+    private int previousIndex = -1;
 }
