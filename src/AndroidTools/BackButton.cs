@@ -63,9 +63,7 @@ namespace AndroidTools
 			if (!available)
 				return;
 
-			// GetKey is true on every frame the key is held, so onClick can run many times per
-			// press.
-			if (Input.GetKey(KeyCode.Escape))
+			if (Input.GetKeyDown(KeyCode.Escape))
 				m_OnClick.Invoke();
 		}
 	}
