@@ -106,5 +106,13 @@ public class ACTests : SceneTest
         Assert.Equal(2f / 3, values[0].probability, 5);
         Assert.Equal(1f / 6, values[1].probability, 5);
         Assert.Equal(1f / 6, values[2].probability, 5);
+
+        // A replay weight above the whole sum leaves the others at 0, not below.
+        selector.Clear();
+        selector.AddValue(7, 0f, 1f);
+        selector.AddValue(8, 0.1f, 1f);
+        selector.AddValue(9, 0.1f, 1f);
+        selector.SelectNext();
+        Assert.DoesNotContain(values, v => v.probability < 0);
     }
 }
