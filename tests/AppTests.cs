@@ -51,6 +51,7 @@ public class AppTests : SceneTest
         File.Delete(path);
 
         string[] log = Capture(() => { sharing.ShareMessage("hello"); Host.Frame(0.1f); });
+        Assert.Contains("Android: android.content.Intent().setType(text/plain)", log);
         Assert.Contains("Android: android.content.Intent().putExtra(android.content.Intent.EXTRA_TEXT, hello)", log);
         Assert.Equal("Android: com.unity3d.player.UnityPlayer.currentActivity.startActivity(android.content.Intent())", log.Last());
 

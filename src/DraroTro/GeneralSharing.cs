@@ -64,7 +64,7 @@ namespace DraroTro
             AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
             AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent");
             intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
-            intentObject.Call<AndroidJavaObject>("setType", "image/*");
+            intentObject.Call<AndroidJavaObject>("setType", "text/plain");
             intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), message);
 
             AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
