@@ -11,7 +11,7 @@ namespace DraroTro
         void Awake()
         {
 #if UNITY_EDITOR
-            this.handler = new GeneralSharingAndroidBridge();
+            this.handler = new GeneralSharingiOSHandler();
 #elif UNITY_ANDROID
             this.handler = new GeneralSharingAndroidBridge();
 #elif UNITY_IOS
