@@ -45,6 +45,7 @@ namespace SylaVio
             if (!isLoaded())
             {
                 this.listener.OnAdCommercialFinished();
+                return;
             }
 
             Appodeal.show(videoType);
