@@ -77,7 +77,7 @@ namespace SylaVio
 
             // Post queues the call onto Unity's main thread, so the listener can touch Unity
             // objects.
-            MainThreadDispatcher.Post((_) => this.proxyCommercialListener.OnAdCommercialLoaded(), null);
+            MainThreadDispatcher.Post((_) => this.proxyCommercialListener?.OnAdCommercialLoaded(), null);
         }
 
         public void OnAdCommercialFailedToLoad()
@@ -86,7 +86,7 @@ namespace SylaVio
                 return;
             }
 
-            MainThreadDispatcher.Post((_) => this.proxyCommercialListener.OnAdCommercialFailedToLoad(), null);
+            MainThreadDispatcher.Post((_) => this.proxyCommercialListener?.OnAdCommercialFailedToLoad(), null);
         }
 
         public void OnAdCommercialShown()
@@ -95,7 +95,7 @@ namespace SylaVio
                 return;
             }
 
-            MainThreadDispatcher.Post((_) => this.proxyCommercialListener.OnAdCommercialShown(), null);
+            MainThreadDispatcher.Post((_) => this.proxyCommercialListener?.OnAdCommercialShown(), null);
         }
 
         public void OnAdCommercialClosed()
@@ -104,7 +104,7 @@ namespace SylaVio
                 return;
             }
 
-            MainThreadDispatcher.Post((_) => this.proxyCommercialListener.OnAdCommercialClosed(), null);
+            MainThreadDispatcher.Post((_) => this.proxyCommercialListener?.OnAdCommercialClosed(), null);
         }
 
         public void OnAdCommercialFinished()
@@ -113,7 +113,7 @@ namespace SylaVio
                 return;
             }
 
-            MainThreadDispatcher.Post((_) => this.proxyCommercialListener.OnAdCommercialFinished(), null);
+            MainThreadDispatcher.Post((_) => this.proxyCommercialListener?.OnAdCommercialFinished(), null);
         }
 
         public void SetCommercialListener(AdCommercialListener listener)
