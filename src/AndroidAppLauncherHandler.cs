@@ -25,16 +25,19 @@ class AndroidAppLauncherHandler : AppLauncherHandler
             // startActivity throws and the catch opens the store.
             launchIntent = packageManager.Call<AndroidJavaObject>("getLaunchIntentForPackage", package);
             ca.Call("startActivity", launchIntent);
-            // The Java objects are disposed only on the success path.
-            up.Dispose();
-            ca.Dispose();
-            packageManager.Dispose();
-            launchIntent.Dispose();
         }
         catch (Exception e)
         {
             Debug.Log(e.Message);
             OpenStore(item);
+        }
+        finally
+        {
+            up.Dispose();
+            ca.Dispose();
+            packageManager.Dispose();
+            if (launchIntent != null)
+                launchIntent.Dispose();
         }
     }
 
