@@ -68,14 +68,14 @@ namespace SylaVio
                 return;
             }
 
-            // A NullReferenceException is swallowed, but it also skips every handler after the one
-            // that threw.
-            try {
-                foreach (GameAnalyticHandler handler in this.handlers)
-                {
+            // A NullReferenceException is swallowed, and the handlers after the one that threw
+            // still log.
+            foreach (GameAnalyticHandler handler in this.handlers)
+            {
+                try {
                     handler.LogEvent(category, action, string.Empty, 0);
+                } catch (System.NullReferenceException) {
                 }
-            } catch (System.NullReferenceException) {
             }
         }
 
@@ -86,12 +86,12 @@ namespace SylaVio
                 return;
             }
 
-            try {
-                foreach (GameAnalyticHandler handler in this.handlers)
-                {
+            foreach (GameAnalyticHandler handler in this.handlers)
+            {
+                try {
                     handler.LogEvent(category, action, desctiption, value);
+                } catch (System.NullReferenceException) {
                 }
-            } catch (System.NullReferenceException) {
             }
         }
     }
