@@ -21,7 +21,7 @@ namespace SylaVio
         /// <summary>
         /// Тип рекламы appodeal, Rewarded Video.
         /// </summary>
-        private const int videoType = 128;
+        private const int videoType = Appodeal.REWARDED_VIDEO;
 
         public AppodealNonSkipCommercialHandler(string appKey, AdCommercialListener listener, float thresholdSec, bool isTest = false)
         {

@@ -10,7 +10,7 @@ namespace SylaVio
     {
         private AdCommercialListener listener;
         private string appKey;
-        private const int videoType = 2;
+        private const int videoType = Appodeal.SKIPPABLE_VIDEO;
 
         public AppodealSkipCommercialHandler(string appKey, AdCommercialListener listener)
         {
