@@ -69,7 +69,7 @@ namespace AC
 		
 		private float Perform ()
 		{
-			SampleBaseMusic baseMusic = (SampleBaseMusic) FindObjectOfType<SampleBaseMusic>();
+			SampleBaseMusic baseMusic = FindObjectOfType<SampleBaseMusic>();
 			
 			// A new engine is created only when none is in the scene, so later runs reuse this
 			// one.
