@@ -67,7 +67,6 @@ namespace DraroTro
             intentObject.Call<AndroidJavaObject>("setType", "text/plain");
             intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), message);
 
-            AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
             AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
             currentActivity.Call("startActivity", intentObject);
@@ -84,7 +83,6 @@ namespace DraroTro
             intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), message);
 
             AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
-            AndroidJavaClass fileClass = new AndroidJavaClass("java.io.File");
             AndroidJavaObject fileObject = new AndroidJavaObject("java.io.File", imagePath);
             AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("fromFile", fileObject);
             bool fileExist = fileObject.Call<bool>("exists");
