@@ -15,16 +15,16 @@ class AndroidAppLauncherHandler : AppLauncherHandler
     public void OpenApp(AppLacuncherItem item)
     {
         string package = item.bundleId;
-        AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject ca = up.GetStatic<AndroidJavaObject>("currentActivity");
-        AndroidJavaObject packageManager = ca.Call<AndroidJavaObject>("getPackageManager");
+        AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaObject packageManager = currentActivity.Call<AndroidJavaObject>("getPackageManager");
         AndroidJavaObject launchIntent = null;
         try
         {
             // getLaunchIntentForPackage returns null for an app that is not installed, so
             // startActivity throws and the catch opens the store.
             launchIntent = packageManager.Call<AndroidJavaObject>("getLaunchIntentForPackage", package);
-            ca.Call("startActivity", launchIntent);
+            currentActivity.Call("startActivity", launchIntent);
         }
         catch (Exception e)
         {
@@ -33,8 +33,8 @@ class AndroidAppLauncherHandler : AppLauncherHandler
         }
         finally
         {
-            up.Dispose();
-            ca.Dispose();
+            unityPlayer.Dispose();
+            currentActivity.Dispose();
             packageManager.Dispose();
             if (launchIntent != null)
                 launchIntent.Dispose();
