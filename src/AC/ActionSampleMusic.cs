@@ -76,19 +76,19 @@ namespace AC
 			if (baseMusic == null)
 			{
 				Object prefab = Resources.Load("SampleMusicEngine");
-				GameObject g1 = (prefab != null) ? (GameObject) Instantiate (prefab) : null;
-				if (g1 != null)
+				GameObject engineObject = (prefab != null) ? (GameObject) Instantiate (prefab) : null;
+				if (engineObject != null)
 				{
-					g1.name = AdvGame.GetName ("SampleMusicEngine");
+					engineObject.name = AdvGame.GetName ("SampleMusicEngine");
 			
 					// Parent the new engine under _Sound only when that object exists and sits at
 					// the scene root; otherwise it stays at the root itself.
 					if (GameObject.Find ("_Sound") && GameObject.Find ("_Sound").transform.parent == null)
 					{
-						g1.transform.parent = GameObject.Find ("_Sound").transform;
+						engineObject.transform.parent = GameObject.Find ("_Sound").transform;
 					}
 					
-					baseMusic = g1.GetComponent <SampleBaseMusic>();
+					baseMusic = engineObject.GetComponent <SampleBaseMusic>();
 				}
 				else
 				{
