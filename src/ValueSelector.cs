@@ -61,11 +61,11 @@ public class ValueSelector<T> {
     {
         // The sum is taken before any change, so the total weight stays the same after the call,
         // unless the picked value's weight alone exceeds it; the others then drop to 0.
-        float count = 0;
+        float totalProbability = 0;
        
         for (int i = 0; i < this.values.Count; i++)
         {
-            count += this.values[i].probability;
+            totalProbability += this.values[i].probability;
         }
 
         int index = ProbabilityIndex(); 
@@ -93,7 +93,7 @@ public class ValueSelector<T> {
 
             // Example: with total 3 and current 0.5, each other value gets (3 - 0.5) / 2 = 1.25.
             // With a single value this loop never divides.
-            this.values[i].probability = System.Math.Max(0f, (count - currentProbability) / (this.values.Count - 1));
+            this.values[i].probability = System.Math.Max(0f, (totalProbability - currentProbability) / (this.values.Count - 1));
         }
 
         return this.values[index].value;
